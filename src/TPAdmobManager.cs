@@ -49,6 +49,7 @@ public class TPAdmobManager
 		else
 		{
 			AdMob.createBanner( ADMOB_BANNER_TOP_ANDROID_ID, androidBannerId, AdMobBanner.SmartBanner, AdMobLocation.TopCenter );
+			bannerCreated = true;
 		}
 	}
 	
