@@ -42,8 +42,7 @@ public static class Program
 		{
 			var words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 			if (words.Length != 2) continue;
-			if (words[0] == "wait")
-				for (int frame = (int)Math.Round(float.Parse(words[1], CultureInfo.InvariantCulture) * 30); frame > 0; frame--) Engine.Frame();
+			if (words[0] == "wait") Wait(float.Parse(words[1], CultureInfo.InvariantCulture));
 			else if (words[0] == "key") Press(words[1]);
 			else if (words[0] == "click") Click(words[1]);
 			else continue;
@@ -51,7 +50,13 @@ public static class Program
 		}
 	}
 
-	static void Press(string key)
+	/// <summary>Runs frames of 1/30 s for that many seconds.</summary>
+	public static void Wait(float seconds)
+	{
+		for (int frame = (int)Math.Round(seconds * 30); frame > 0; frame--) Engine.Frame();
+	}
+
+	public static void Press(string key)
 	{
 		Engine.Press(key);
 		Engine.Frame();

@@ -36,20 +36,9 @@ public class GameTests
 
 	int Count(string line) => Lines.Count(l => l == line);
 
-	static void Run(float seconds)
-	{
-		for (int frame = (int)Math.Round(seconds * 30); frame > 0; frame--) Engine.Frame();
-	}
-
 	static void Open(string scene)
 	{
 		Engine.Load(scene);
-		Engine.Frame();
-	}
-
-	static void Press(string key)
-	{
-		Engine.Press(key);
 		Engine.Frame();
 	}
 
@@ -57,11 +46,11 @@ public class GameTests
 	public void SplashStartsBothNetworksThenOpensTheMenuAfterTwoAndAHalfSeconds()
 	{
 		Engine.Load("splash");
-		Run(2.4f);
+		Program.Wait(2.4f);
 		Assert.Equal("splash", Application.loadedLevelName);
 		Assert.True(TPAdmobManager.HasCachedInsterstitial());
 		Assert.True(TPChartboostManager.HasCachedInterstitial());
-		Run(0.2f);
+		Program.Wait(0.2f);
 		Assert.Equal("menu", Application.loadedLevelName);
 	}
 
@@ -69,7 +58,7 @@ public class GameTests
 	public void MenuShowsBannerAndPopupAndPaintsAndStoresTheFirstColourWhenNoneIsPicked()
 	{
 		Engine.Load("splash");
-		Run(2.7f);
+		Program.Wait(2.7f);
 		Assert.Equal(1, Count("AdMob: banner made at TopCenter"));
 		Assert.Equal(1, Count("AdMob: interstitial shown"));
 		Assert.Equal(Hud.colors[0], Paint);
@@ -105,7 +94,7 @@ public class GameTests
 		Hud.colorPressed2();
 		var picked = Hud.colors[2];
 		Hud.playPressed();
-		Run(0.1f);
+		Program.Wait(0.1f);
 		Assert.Equal(new[] { "menu", "loader", "game" }, Levels);
 		Assert.Equal(picked, Paint);
 	}
@@ -114,10 +103,10 @@ public class GameTests
 	public void EscapePausesAndResumesTheGame()
 	{
 		Open("game");
-		Press("Escape");
+		Program.Press("Escape");
 		Assert.InRange(Time.timeScale, float.Epsilon, 0.001f);
 		Assert.True(Hud.pauseMenuObject.activeSelf);
-		Press("Escape");
+		Program.Press("Escape");
 		Assert.Equal(1, Time.timeScale);
 		Assert.False(Hud.pauseMenuObject.activeSelf);
 	}
@@ -126,7 +115,7 @@ public class GameTests
 	public void EscapeInTheMenuDoesNothing()
 	{
 		Open("menu");
-		Press("Escape");
+		Program.Press("Escape");
 		Assert.Equal(1, Time.timeScale);
 		Assert.False(Hud.pauseMenuObject.activeSelf);
 	}
@@ -137,9 +126,9 @@ public class GameTests
 	public void LeavingAPausedGameGoesThroughTheLoaderAtNormalSpeed(string button, string scene)
 	{
 		Open("game");
-		Press("Escape");
+		Program.Press("Escape");
 		typeof(HUDManager).GetMethod(button).Invoke(Hud, null);
-		Run(0.1f);
+		Program.Wait(0.1f);
 		Assert.Equal(new[] { "game", "loader", scene }, Levels);
 		Assert.Equal(1, Time.timeScale);
 		Assert.False(Hud.pauseMenuObject.activeSelf);
@@ -180,8 +169,8 @@ public class GameTests
 		{
 			File.WriteAllText("screenshot1.png", "earlier");
 			Open("game");
-			Press("F9");
-			Press("F9");
+			Program.Press("F9");
+			Program.Press("F9");
 			Assert.Equal("earlier", File.ReadAllText("screenshot1.png"));
 			Assert.True(File.Exists("screenshot2.png"));
 			Assert.True(File.Exists("screenshot3.png"));
