@@ -20,7 +20,7 @@ public static class Program
 		car.AddComponent<Renderer>().materials = new[] { new Material(), new Material() };
 		var hud = new GameObject().AddComponent<HUDManager>();
 		hud.carBody = car;
-		hud.colors = new[] { new Color(1, 0, 0), new Color(1, 0.5f, 0), new Color(1, 1, 0), new Color(1, 1, 1), new Color(0.2f, 0.4f, 1), new Color(0.5f, 0, 0.5f) };
+		hud.colors = new[] { new Color(1, 0, 0), new Color(1, 0.5f, 0), new Color(1, 1, 0), new Color(1, 1, 1), new Color(0, 0, 1), new Color(0.5f, 0, 0.5f) };
 		hud.pauseMenuObject = new GameObject();
 		hud.pauseMenuObject.SetActive(false);
 		new GameObject().AddComponent<TakeScreenshot>();

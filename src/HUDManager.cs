@@ -14,9 +14,9 @@ public class HUDManager : MonoBehaviour {
 		if(Application.loadedLevelName == "menu") {
 			PopupAdManager.ShowPopupAd();
 
-			// A red channel of zero counts as no colour picked yet, so the first palette entry is
-			// applied and stored.
-			if(Globals.selectedColor.r == 0) {
+			// An alpha of zero, as the colour has before any is stored, counts as no colour picked yet,
+			// so the first palette entry is applied and stored.
+			if(Globals.selectedColor.a == 0) {
 				Color col = colors[0];
 
 				// Material slot 1 holds the body paint on every colour path here.

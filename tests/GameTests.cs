@@ -73,6 +73,11 @@ public class GameTests
 		Open("menu");
 		Assert.Equal(picked, Paint);
 		Assert.Equal(picked, Globals.selectedColor);
+		Hud.colorPressed4();
+		Assert.Equal(0, Hud.colors[4].r);
+		Open("menu");
+		Assert.Equal(Hud.colors[4], Paint);
+		Assert.Equal(Hud.colors[4], Globals.selectedColor);
 	}
 
 	[Fact]
