@@ -48,7 +48,7 @@ public class TPAdmobManager
 		}
 		else
 		{
-			AdMob.createBanner( ADMOB_BANNER_TOP_ANDROID_ID, ADMOB_BANNER_TOP_IOS_ID, AdMobBanner.SmartBanner, AdMobLocation.TopCenter );
+			AdMob.createBanner( androidBannerId, ADMOB_BANNER_TOP_IOS_ID, AdMobBanner.SmartBanner, AdMobLocation.TopCenter );
 			bannerCreated = true;
 		}
 	}
